@@ -70,6 +70,7 @@ namespace Platformer
             // Every level array below is indexed by this saved number, so it must stay within the
             // bounds of Levels, LevelInfo, lights and SkyBoxes.
             selectedLevelNum=PlayerPrefs.GetInt("SelectedLevelNum");
+            Mode=PlayerPrefs.GetInt("Mode");
             
             // The cut scene plays only while the CutScene key is 0; once skipped, later loads of
             // the scene go straight to play.
@@ -168,10 +169,7 @@ namespace Platformer
         // Use this for initialization
         void Start () 
         {
-            // Start runs after Awake, so InitLevel in Awake has already read Mode while it still
-            // held its default of 0.
             levelWin = LevelInfo[selectedLevelNum].LevelWin;
-            Mode=PlayerPrefs.GetInt("Mode");
             // Only levels 2 and 3 get the shorter 30 unit far clip distance.
             if(selectedLevelNum==3||selectedLevelNum==2)
             {
@@ -216,9 +214,8 @@ namespace Platformer
         {
             if(PlayerPrefs.GetInt("Deaths") <= 5 && death == 0)
             {
-                // This writes back the value it just read, so the saved count does not change
-                // here.
-                PlayerPrefs.SetInt("Deaths", PlayerPrefs.GetInt("Deaths"));
+                // Counts this death in the saved total.
+                PlayerPrefs.SetInt("Deaths", PlayerPrefs.GetInt("Deaths")+1);
                 Death=PlayerPrefs.GetInt("Deaths");
                 if(Death > 4)
                 {
