@@ -31,8 +31,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion
@@ -250,7 +248,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -279,7 +276,7 @@ namespace UnityEngine
                 if (near <= far && near < best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = box, point = origin + direction * near };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;
@@ -397,13 +394,12 @@ namespace UnityEngine
                 Uri uri = new Uri(url);
                 download.data = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : http.GetByteArrayAsync(uri).Result;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
+                // A failed download leaves text empty.
             }
         }
 
-        public string error { get; }
         public string text => download.text;
         public Texture2D texture => new Texture2D(download.data ?? new byte[0]);
     }
