@@ -152,7 +152,7 @@ namespace Example
             return Obj(name, parent, active, tag).AddComponent<T>();
         }
 
-        /// <summary>Objects named name1, name2, ... under parent; only the first is shown when first is true.</summary>
+        /// <summary>Objects named name1, name2, ... under parent; first sets whether the first is active, rest the others.</summary>
         static GameObject[] Items(string name, int count, GameObject parent, bool first = true, bool rest = false)
         {
             return Enumerable.Range(0, count).Select(i => Obj(name + (i + 1), parent, i == 0 ? first : rest)).ToArray();

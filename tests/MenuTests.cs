@@ -124,23 +124,21 @@ public class MenuTests : GameTest
     {
         Billing.Store.paid = true;
         Load("MainMenu");
-        Play("tap MainMenuHandler.OpenCoinsStore");
-        Assert.True(Shown("Store"));
         int coins = Coins;
-        foreach (int pack in new[] { 400, 1000, 2000, 5000, 10000, 15000 })
+        foreach ((string scene, string store, string open, string close) in new[] { ("MainMenu", "MainMenuHandler", "OpenCoinsStore", "CloseCoinsStore"), ("InventoryScene", "VehicleSelction", "ShowStore", "CloseStore") })
         {
-            Play("tap MainMenuHandler.Buy" + pack);
-            Assert.Equal(coins += pack, Coins);
-            Assert.Equal(coins.ToString(), Label("Coins"));
+            Load(scene);
+            Play("tap " + store + "." + open);
+            Assert.True(Shown("Store"));
+            foreach (int pack in new[] { 400, 1000, 2000, 5000, 10000, 15000 })
+            {
+                Play("tap " + store + ".Buy" + pack);
+                Assert.Equal(coins += pack, Coins);
+                Assert.Equal(coins.ToString(), Label("Coins"));
+            }
+            Play("tap " + store + "." + close);
+            Assert.False(Shown("Store"));
         }
-        Play("tap MainMenuHandler.CloseCoinsStore");
-        Assert.False(Shown("Store"));
-        Load("InventoryScene");
-        Play("tap VehicleSelction.ShowStore", "tap VehicleSelction.Buy400");
-        Assert.True(Shown("Store"));
-        Assert.Equal((coins + 400).ToString(), Label("Coins"));
-        Play("tap VehicleSelction.CloseStore");
-        Assert.False(Shown("Store"));
     }
 
     [Fact]
