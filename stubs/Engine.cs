@@ -24,7 +24,7 @@ namespace UnityEngine
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Engine.Wake(clone);
-            return original is GameObject ? (T)(Object)clone : (T)(object)clone.GetComponent<Transform>();
+            return original is GameObject ? (T)(Object)clone : (T)(Object)clone.components[source.components.IndexOf((Component)(Object)original)];
         }
 
         public static void Destroy(Object obj, float t = 0f)
