@@ -1,4 +1,5 @@
-// Starts the game at its first scene and reads typed input, one command a line, until its end.
+// Starts the game at its first scene and reads typed input, one command a line, until its end,
+// which quits the game: the preferences are saved then, as Unity saves them when it quits.
 using System;
 using System.IO;
 using UnityEngine;
@@ -16,6 +17,7 @@ namespace Example
             {
                 Host.Run(line);
             }
+            PlayerPrefs.Save();
         }
     }
 }
