@@ -18,6 +18,9 @@ namespace Example
     {
         public const string FirstScene = "Splash";
 
+        /// <summary>The bools that the dragon's animator controller declares.</summary>
+        static readonly string[] AnimatorBools = { "IsWalking", "IsRunning", "IsFlying" };
+
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase)
         {
             [FirstScene] = Splash,
@@ -44,7 +47,8 @@ namespace Example
 
         /// <summary>
         /// One line of input: tap Component.Method [int], enter|exit object other,
-        /// mouse x y down|move|up, wait seconds, or look. Each but wait and look is handled in a frame of its own.
+        /// mouse x y down|move|up, slide object value, wait seconds, or look. Each but wait and look
+        /// is handled in a frame of its own.
         /// </summary>
         public static void Run(string line)
         {
@@ -72,10 +76,24 @@ namespace Example
                             Input.Press(words[3] == "down");
                         }
                         break;
+                    case "slide":
+                        Slider slider = Find(words[1])?.GetComponent<Slider>();
+                        float value = Number(words[2]);
+                        if (slider == null)
+                        {
+                            Console.WriteLine("No slider " + words[1]);
+                            return;
+                        }
+                        input = () => slider.value = value;
+                        break;
                     case "wait":
                         Engine.Run(Number(words[1]));
                         return;
                     case "look":
+                        if (RenderSettings.skybox != null)
+                        {
+                            Console.WriteLine("Skybox " + RenderSettings.skybox.name);
+                        }
                         Look(Engine.Objects.Where(o => o.transform.parent == null), 0);
                         return;
                     default:
@@ -94,6 +112,11 @@ namespace Example
         static float Number(string word)
         {
             return float.Parse(word, CultureInfo.InvariantCulture);
+        }
+
+        static string Number(float number)
+        {
+            return number.ToString("0.##", CultureInfo.InvariantCulture);
         }
 
         /// <summary>Calls a public method on the active component of that type, as a UI button wired to it would.</summary>
@@ -134,9 +157,29 @@ namespace Example
             foreach (GameObject go in objects.Where(o => o.activeSelf))
             {
                 Text text = go.GetComponent<Text>();
-                Console.WriteLine(new string(' ', depth * 2) + go.name + (text == null ? string.Empty : ": " + text.text));
+                Console.WriteLine(new string(' ', depth * 2) + go.name + Shown(go) + (text == null ? string.Empty : ": " + text.text));
                 Look(Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject), depth + 1);
             }
+        }
+
+        /// <summary>What the screen would show of the object beyond its name, where there is something to show.</summary>
+        static string Shown(GameObject go)
+        {
+            Vector3 p = go.transform.position;
+            Quaternion q = go.transform.rotation;
+            float yaw = (float)Math.Round(Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y)) * 180 / Math.PI);
+            Animator animator = go.GetComponent<Animator>();
+            Rigidbody body = go.GetComponent<Rigidbody>();
+            Camera camera = go.GetComponent<Camera>();
+            AudioSource audio = go.GetComponent<AudioSource>();
+            Slider slider = go.GetComponent<Slider>();
+            return (p.x == 0 && p.y == 0 && p.z == 0 ? string.Empty : " (" + Number(p.x) + ", " + Number(p.y) + ", " + Number(p.z) + ")")
+                + (yaw == 0 ? string.Empty : " yaw " + Number(yaw))
+                + (animator == null ? string.Empty : " animator " + (animator.enabled ? "on" : "off") + string.Concat(AnimatorBools.Where(animator.GetBool).Select(b => " " + b)))
+                + (body == null ? string.Empty : body.isKinematic ? " kinematic" : body.useGravity ? " gravity" : string.Empty)
+                + (camera == null ? string.Empty : " far clip " + Number(camera.farClipPlane))
+                + (audio == null ? string.Empty : " volume " + Number(audio.volume))
+                + (slider == null ? string.Empty : " value " + Number(slider.value));
         }
 
         static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = "Untagged")

@@ -112,8 +112,7 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { false, false, true }, Shown("Music", "True", "False"));
         Play("tap MainMenuHandler.SoundClick");
         Assert.Equal(new[] { true, true, false }, Shown("Music", "True", "False"));
-        Find<MainMenuHandler>().slider.value = 0.25f;
-        Engine.Frame();
+        Play("slide VolumeSlider 0.25");
         Assert.Equal(0.25f, Obj("Music").GetComponent<AudioSource>().volume);
         Play("tap MainMenuHandler.CloseSettings");
         Assert.False(Shown("Settings"));
