@@ -34,7 +34,7 @@ public class jsonParsing : MonoBehaviour
     {
         Debug.Log("start from json parsing");
         // Both coroutines start together, so images may finish before LinksArray is filled;
-        // ChangeGame1 then indexes an empty list.
+        // showIcons then waits for the links as well.
         StartCoroutine(ReadDataFromURLForTextFile());
         DownloadImagesHandler();
     }
@@ -95,8 +95,9 @@ public class jsonParsing : MonoBehaviour
         {
             Debug.Log("File Read Successfully from server");
             // Line i of the text file is the store link for icon i; with '\n' splitting, a
-            // trailing newline adds an empty last entry.
-            string[] myStringArray = (www.text).Split('\n');
+            // trailing newline adds an empty last entry. A retry replaces the earlier list.
+            string[] myStringArray = (www.text).Replace("\r", string.Empty).Split('\n');
+            LinksArray.Clear();
             for (int i = 0; i < myStringArray.Length; i++)
             {
                 LinksArray.Add(myStringArray[i]);
@@ -146,13 +147,12 @@ public class jsonParsing : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            // With nothing downloaded yet, retries both downloads and checks again in 10 seconds;
-            // each retry also schedules another showIcons, so retries can pile up.
-            if (imagesCont <= 0)
+            // With no image or fewer than three links yet, reads the link file again now and the
+            // images in 10 seconds; that download then checks again.
+            if (imagesCont <= 0 || LinksArray.Count < 3)
             {
-                StartCoroutine(ReadDataFromURL());
-                DownloadImagesHandler();
-                Invoke("showIcons", 10);
+                StartCoroutine(ReadDataFromURLForTextFile());
+                Invoke("DownloadImagesHandler", 10);
             }
             else
             {
@@ -163,7 +163,7 @@ public class jsonParsing : MonoBehaviour
         }
         else
         {
-            if (imagesCont > 0)
+            if (imagesCont > 0 && LinksArray.Count >= 3)
             {
                 Debug.Log("net not available but images are downloaded");
                 IconObject.gameObject.SetActive(true);
@@ -178,7 +178,7 @@ public class jsonParsing : MonoBehaviour
 
     public void HideIcons()
     {
-        if (Application.internetReachability != NetworkReachability.NotReachable)
+        if (Application.internetReachability != NetworkReachability.NotReachable || imagesCont > 0)
         {
             IconObject.gameObject.SetActive(false);
         }

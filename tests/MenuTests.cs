@@ -256,4 +256,27 @@ public class MenuTests : GameTest
         Play("tap jsonParsing.HideIcons");
         Assert.False(Shown("IconObject"));
     }
+
+    [Fact]
+    public void Promo_icons_retry_the_links_and_images_every_ten_seconds_then_rotate_once()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
+        Engine.Frame();
+        jsonParsing icons = Find<jsonParsing>();
+        string links = icons.ServerUrlForLinks;
+        string[] images = icons.GameImagesURLs;
+        icons.ServerUrlForLinks = "file:///nowhere/icons.txt";
+        icons.GameImagesURLs = new[] { "file:///nowhere/icon1.png" };
+        Play("wait 25");
+        // The promo popup's one image and the icons' at 0, 10 and 20 seconds.
+        Assert.Equal(4, Printed("Download image process"));
+        icons.GameImagesURLs = images;
+        Play("wait 10");
+        Assert.False(Shown("IconObject"));
+        icons.ServerUrlForLinks = links;
+        Play("wait 16");
+        Assert.Equal(new[] { true, false, false }, Shown("Icon1", "Icon2", "Icon3"));
+        Play("wait 4");
+        Assert.Equal(1, Printed("ChangeGame2"));
+    }
 }
