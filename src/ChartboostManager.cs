@@ -125,9 +125,8 @@ public class ChartboostManager : MonoBehaviour
         else
         {
             Debug.Log("File Read Successfully from server");
-            // Splitting on '\n' alone keeps any '\r' from CRLF files, so the id comparison and the
-            // opened URLs would carry it.
-            string[] myStringArray = (www.text).Split('\n');
+            // '\r' from CRLF files is dropped, so the id comparison and the opened URLs don't carry it.
+            string[] myStringArray = (www.text).Replace("\r", string.Empty).Split('\n');
             for (int i = 0; i < myStringArray.Length; i++)
             {
                 LinksArray.Add(myStringArray[i]);
