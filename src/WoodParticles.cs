@@ -19,13 +19,14 @@ public class WoodParticles : MonoBehaviour
 
     /// <summary>
     /// A collider tagged "Tree" shows the effect for 0.8 seconds. A second hit within that time
-    /// starts another timer, and the earlier one still hides the effect.
+    /// starts the 0.8 seconds again.
     /// </summary>
     void OnTriggerEnter(Collider oth)
     {
         if(oth.gameObject.CompareTag("Tree")){
             Debug.Log("Tree collion with Axe");
             WoodEffect.gameObject.SetActive(true);
+            StopCoroutine("WoodEffecr");
             StartCoroutine("WoodEffecr");
         }
     }

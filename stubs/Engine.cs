@@ -172,7 +172,13 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine((IEnumerator)Engine.Call(this, methodName));
+            return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName), methodName);
+        }
+
+        /// <summary>Stops this behaviour's coroutines started by that method name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopCoroutine(this, methodName);
         }
 
         public void Invoke(string methodName, float time)
@@ -229,6 +235,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator steps;
+            public string name;
             public double at;
             public int frame;
             public AsyncOperation operation;
@@ -442,12 +449,17 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps, string name = null)
         {
-            Routine routine = new Routine { owner = owner, steps = steps };
+            Routine routine = new Routine { owner = owner, steps = steps, name = name };
             routines.Add(routine);
             Advance(routine);
             return new Coroutine();
+        }
+
+        internal static void StopCoroutine(MonoBehaviour owner, string name)
+        {
+            routines.RemoveAll(routine => routine.owner == owner && routine.name == name);
         }
 
         /// <summary>Runs a coroutine to its next yield and sets when it resumes.</summary>
