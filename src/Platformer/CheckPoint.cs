@@ -5,7 +5,7 @@ namespace Platformer
     public class CheckPoint : MonoBehaviour
     {
         gameplaycontroller GPC;
-        int C = 0;
+        int passCounted = 0;
         // Start is called before the first frame update
         void Start()
         {
@@ -24,21 +24,20 @@ namespace Platformer
         }
         public void OnTriggerExit(Collider other)
         {
-            // C and the disabled collider together stop one pass from counting twice.
-            if (other.gameObject.CompareTag("Player")&& C==0)
+            // passCounted and the disabled collider together stop one pass from counting twice.
+            if (other.gameObject.CompareTag("Player")&& passCounted==0)
             {
-                PlayerPrefs.GetInt("CheckPoint");
                 PlayerPrefs.SetInt("CheckPoint",PlayerPrefs.GetInt("CheckPoint")+1);                
-                C = 1;
-                // The collider stays off for good, so Delay resetting C has no further effect on
-                // this checkpoint.
+                passCounted = 1;
+                // The collider stays off for good, so Delay resetting passCounted has no further
+                // effect on this checkpoint.
                 gameObject.GetComponent<BoxCollider>().enabled = false;
                 Invoke("Delay", 5);
             }
         }
         public void Delay()
         {
-            C = 0;
+            passCounted = 0;
         }
     }
 }
