@@ -27,9 +27,9 @@ namespace Platformer
                     // Needs an object tagged "sound" carrying a SoundManager; 4 is its sound slot
                     // index.
                     SM.GetComponent<SoundManager>().PlaySound(4);
-                    int I = PlayerPrefs.GetInt("Coinss");
-                    I = I + 5;
-                    PlayerPrefs.SetInt("Coinss", I);
+                    int coins = PlayerPrefs.GetInt("Coinss");
+                    coins = coins + 5;
+                    PlayerPrefs.SetInt("Coinss", coins);
                     Destroy(gameObject);
                 }
                    

@@ -12,7 +12,7 @@ namespace Platformer
         public GameObject[] InventoryButtons;
         public int InventoryMode;
         public GameObject Player;
-        int ii;
+        int selectedOption;
 
         // Use this for initialization
         void Start()
@@ -32,7 +32,7 @@ namespace Platformer
         /// </summary>
         public void SelectOption(int i)
         {
-            ii = i;
+            selectedOption = i;
             if (i == 0)
             {
                 InventoryMode = 0;
@@ -67,7 +67,8 @@ namespace Platformer
         }
 
         /// <summary>
-        /// Index ii must be a valid panel index; after an out of range choice this lookup can fail.
+        /// selectedOption must be a valid panel index; after an out of range choice this lookup can
+        /// fail.
         /// </summary>
         public void BackToOptions()
         {
@@ -75,7 +76,7 @@ namespace Platformer
             {
                 InventoryButtons[bi].gameObject.SetActive(true);
             }
-            InventoryCollection[ii].gameObject.SetActive(false);
+            InventoryCollection[selectedOption].gameObject.SetActive(false);
         }
     } 
 }
