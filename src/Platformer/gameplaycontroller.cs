@@ -62,8 +62,8 @@ namespace Platformer
         int levelfailOneTime;
 
         AdsCallingManager adsManager;
-        private int death;
-        private int Death;
+        private int deathLatch;
+        private int deaths;
 
         void Awake()
         {
@@ -212,15 +212,15 @@ namespace Platformer
         /// </summary>
         public void LoadAfterDeath()
         {
-            if(PlayerPrefs.GetInt("Deaths") <= 5 && death == 0)
+            if(PlayerPrefs.GetInt("Deaths") <= 5 && deathLatch == 0)
             {
                 // Counts this death in the saved total.
                 PlayerPrefs.SetInt("Deaths", PlayerPrefs.GetInt("Deaths")+1);
-                Death=PlayerPrefs.GetInt("Deaths");
-                if(Death > 4)
+                deaths=PlayerPrefs.GetInt("Deaths");
+                if(deaths > 4)
                 {
                     // The latch stops a second failure dialog if this is called again.
-                    death++;
+                    deathLatch++;
                     LevelFailed();
                 }
                 else
@@ -471,14 +471,8 @@ namespace Platformer
         public void NextLevelClick()
         {
             SM.GetComponent<SoundManager>().PlaySound(0);
-            int i;
-            i = PlayerPrefs.GetInt("i");
-            
-            // The value read into i is never used; these lines only overwrite the saved keys.
             PlayerPrefs.SetInt("i", 5);
-            i = PlayerPrefs.GetInt("Deaths");
             PlayerPrefs.SetInt("Deaths", 0);
-            i = PlayerPrefs.GetInt("CheckPoint");
             PlayerPrefs.SetInt("CheckPoint", 0);
             
             if (selectedLevelNum < 4)
@@ -557,13 +551,8 @@ namespace Platformer
         public void RestartLevel()
         {
             SM.GetComponent<SoundManager>().PlaySound(0);
-            int i;
-            i = PlayerPrefs.GetInt("i");
-           
             PlayerPrefs.SetInt("i", 5);
-            i = PlayerPrefs.GetInt("Deaths");
             PlayerPrefs.SetInt("Deaths", 0);
-            i = PlayerPrefs.GetInt("CheckPoint");
             PlayerPrefs.SetInt("CheckPoint", 0);
             Application.LoadLevel("Gameplay");
             Time.timeScale = 1f;
